@@ -150,8 +150,8 @@ namespace GALREVAN.PortalModules.Products.Components.Category
         }
 
         /// <summary>
-        /// Builds two metadata groups: filterQuery ORs the category filters, and filterQuery1 ANDs
-        /// the expiry windows.
+        /// Builds two metadata groups: filterQuery ORs the category filters, and expiryFilterQuery
+        /// ANDs the expiry windows.
         /// </summary>
         public static ProductTemplateV2QueryModel BuildProductQueryModel(SearchQueryModel searchQuery)
         {
@@ -298,15 +298,15 @@ namespace GALREVAN.PortalModules.Products.Components.Category
             }
             // Every expiry window also adds IsOcop = "true", so these windows only ever match OCOP
             // products.
-            MetadataFilterQuery filterQuery1 = new MetadataFilterQuery();
-            filterQuery1.CombineOperators = "AND";
-            filterQuery1.LinkCombineOperators = "AND";
-            List<MetadataFilterObject> filter1 = new List<MetadataFilterObject>();
+            MetadataFilterQuery expiryFilterQuery = new MetadataFilterQuery();
+            expiryFilterQuery.CombineOperators = "AND";
+            expiryFilterQuery.LinkCombineOperators = "AND";
+            List<MetadataFilterObject> expiryFilters = new List<MetadataFilterObject>();
             // DateTime.MinValue marks an unset date; any other value turns on the window, so the
             // default DateTime of an unbound field keeps it off.
             if (searchQuery.ConHan != DateTime.MinValue)
             {
-                filter1.Add(new MetadataFilterObject
+                expiryFilters.Add(new MetadataFilterObject
                 {
                     FieldName = "ExpiryDate",
                     LinkCombineOperators = LogicalOperatorsConstant.AND,
@@ -323,7 +323,7 @@ namespace GALREVAN.PortalModules.Products.Components.Category
                         },
                     }
                 });
-                filter1.Add(new MetadataFilterObject
+                expiryFilters.Add(new MetadataFilterObject
                 {
                     FieldName = "IsOcop",
                     LinkCombineOperators = LogicalOperatorsConstant.AND,
@@ -337,13 +337,13 @@ namespace GALREVAN.PortalModules.Products.Components.Category
                         },
                     }
                 });
-                filterQuery1.Filters = filter1;
+                expiryFilterQuery.Filters = expiryFilters;
             }
             // This window runs from SapHetHan to three months after it; 10 Jan 2024 covers
             // "2024-01-10T00:00:00" up to "2024-04-10T00:00:00".
             if (searchQuery.SapHetHan != DateTime.MinValue)
             {
-                filter1.Add(new MetadataFilterObject
+                expiryFilters.Add(new MetadataFilterObject
                 {
                     FieldName = "ExpiryDate",
                     LinkCombineOperators = LogicalOperatorsConstant.AND,
@@ -365,7 +365,7 @@ namespace GALREVAN.PortalModules.Products.Components.Category
                         }
                     }
                 });
-                filter1.Add(new MetadataFilterObject
+                expiryFilters.Add(new MetadataFilterObject
                 {
                     FieldName = "IsOcop",
                     LinkCombineOperators = LogicalOperatorsConstant.AND,
@@ -379,13 +379,13 @@ namespace GALREVAN.PortalModules.Products.Components.Category
                         },
                     }
                 });
-                filterQuery1.Filters = filter1;
+                expiryFilterQuery.Filters = expiryFilters;
             }
             // Because all windows share one AND group, choosing two or more means a product must
             // meet all of them together, plus IsOcop each time.
             if (searchQuery.HetHan != DateTime.MinValue)
             {
-                filter1.Add(new MetadataFilterObject
+                expiryFilters.Add(new MetadataFilterObject
                 {
                     FieldName = "ExpiryDate",
                     LinkCombineOperators = LogicalOperatorsConstant.AND,
@@ -399,7 +399,7 @@ namespace GALREVAN.PortalModules.Products.Components.Category
                         },
                     }
                 });
-                filter1.Add(new MetadataFilterObject
+                expiryFilters.Add(new MetadataFilterObject
                 {
                     FieldName = "IsOcop",
                     LinkCombineOperators = LogicalOperatorsConstant.AND,
@@ -413,7 +413,7 @@ namespace GALREVAN.PortalModules.Products.Components.Category
                         },
                     }
                 });
-                filterQuery1.Filters = filter1;
+                expiryFilterQuery.Filters = expiryFilters;
             }
 
 
@@ -424,7 +424,7 @@ namespace GALREVAN.PortalModules.Products.Components.Category
             model.MetaDataQueries = new List<MetadataFilterQuery>
             {
                 filterQuery,
-                filterQuery1
+                expiryFilterQuery
             };
             // The "product" type sets the record kind for the product search.
             model.Type = "product";
